@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class PathPoint : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}

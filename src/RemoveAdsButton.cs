@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class RemoveAdsButton : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}
