@@ -271,4 +271,9 @@ public static class Constans {
 	/// A percentage: 50 halves speed, so enemy_1 at 1.6 moves at 0.8 while frozen.
 	/// </summary>
 	public static readonly float FREEZE_SPELL_SPEED_PERCENT = 50;
+	/// <summary>
+	/// A percentage: 50 makes every bullet hit half as hard again while the decrease defence spell
+	/// covers the enemy.
+	/// </summary>
+	public static readonly float DECREASE_DEFENCE_SPELL_PERCENT = 50;
 }
