@@ -56,7 +56,7 @@ public class Admob : MonoBehaviour
     /// </summary>
     public void ShowInterstitial()
     {
-        if (PlayerPrefsManager.IsAdsDisabled() || interstitial == null || !interstitial.IsLoaded())
+        if (PlayerPrefsManager.IsAdsDisabled() || !interstitial.IsLoaded())
         {
             SceneManager.LoadScene(afterActionScene);
             return;

@@ -328,7 +328,7 @@ namespace UnityEngine
                 {
                     foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        if (field.IsNotSerialized) continue;
+                        if (field.IsDefined(typeof(NonSerializedAttribute))) continue;
                         object value = field.GetValue(from);
                         field.SetValue(to, value is Object o && map.TryGetValue(o, out Object mapped) ? mapped : value);
                     }
