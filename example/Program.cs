@@ -23,7 +23,7 @@ for (string line; (line = Console.ReadLine()) != null;)
         Command(line, words);
         if (words[0] != "show" && words[0] != "wait") Engine.Frame();
     }
-    catch (ArgumentException e)
+    catch (Exception e)
     {
         Console.WriteLine(e.Message);
     }

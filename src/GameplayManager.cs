@@ -69,9 +69,13 @@ public class GameplayManager : MonoBehaviour
         return true;
     }
 
+    /// <summary>
+    /// Builds the building or spell chosen on the buy panel, unless another waits for its OK or No or
+    /// the choice was reset.
+    /// </summary>
     public void BuildTower(Vector2 point)
     {
-        if (!IsNotInBuildMode()) return;
+        if (!IsNotInBuildMode() || BuildTowerButton.ChosenKey == null) return;
 
         GameObject prefab = (GameObject)Resources.Load("Prefabs/" + BuildTowerButton.ChosenKey);
         GameObject building = Instantiate(prefab, point, Quaternion.identity);

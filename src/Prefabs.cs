@@ -65,11 +65,15 @@ public static class Prefabs
         {
             Building(prefab, key);
         }
-        else
+        else if (key == "SpellRadius" || key == "RangeRadius" || key == "Fire Attack Animation" || key == "Snowflake")
         {
-            // SpellRadius, RangeRadius, Fire Attack Animation and Snowflake are sprites alone.
             AddSprite(prefab, key);
             if (key == "RangeRadius") prefab.AddComponent<RangeRadius>();
+        }
+        else
+        {
+            // Nothing is saved under that path.
+            return null;
         }
         return prefab;
     }
