@@ -76,7 +76,7 @@ public static class Scenes
         GameObject castle = Make("Castle", null, 7, 0);
         castle.AddComponent<SpriteRenderer>().sprite = Placeholder<Sprite>("castle");
         castle.AddComponent<BoxCollider2D>().size = new Vector2(2, 2);
-        Wire(castle.AddComponent<Castle>(), "healthPoints", 10f, "healthBarPlace", Make("HealthBarPlace", castle, 0, 1.5f).transform);
+        Wire(castle.AddComponent<Castle>(), "healthPoints", 100f, "healthBarPlace", Make("HealthBarPlace", castle, 0, 1.5f).transform);
 
         GameObject canvas = Make("Canvas");
         UIButton("TouchArea", canvas).gameObject.AddComponent<TouchAndPlaceTower>();

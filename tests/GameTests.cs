@@ -18,7 +18,7 @@ public class GameTests : GameTest
         Assert.Equal("GET READY!", Find<Text>("WaveCountDown").text);
         Assert.InRange(Object.FindObjectOfType<Enemy>().transform.position.x, -9, -8.5f);
         Engine.Run(12);
-        Assert.InRange(Find<Slider>("HealthBar").value, 7, 9.5f);
+        Assert.InRange(Find<Slider>("HealthBar").value, 97, 99.5f);
     }
 
     [Fact]
@@ -197,7 +197,7 @@ public class GameTests : GameTest
         using WebApplication server = Ranking(("other", "Ann", 70));
         Game();
         GameManager.Instance.UpdateScore(9);
-        Object.FindObjectOfType<Castle>().TakeDamage(10);
+        Object.FindObjectOfType<Castle>().TakeDamage(100);
         Engine.Run(0.2f);
         Assert.True(GameManager.Instance.IsGameOver);
         Text ranking = Find<Text>("Ranking");
@@ -219,7 +219,7 @@ public class GameTests : GameTest
     {
         Game();
         GameManager.Instance.UpdateScore(8);
-        Object.FindObjectOfType<Castle>().TakeDamage(10);
+        Object.FindObjectOfType<Castle>().TakeDamage(100);
         Engine.Run(0.1f);
         Assert.Contains("[ad] interstitial shown", Output(() => Click("Restart")));
         Assert.Equal(20, GameManager.Instance.Money);
@@ -227,7 +227,7 @@ public class GameTests : GameTest
         Assert.Equal("WAVE 1", Find<Text>("WaveNo").text);
 
         PlayerPrefsManager.DisableAds();
-        Object.FindObjectOfType<Castle>().TakeDamage(10);
+        Object.FindObjectOfType<Castle>().TakeDamage(100);
         Engine.Run(0.1f);
         Assert.DoesNotContain("[ad]", Output(() => Click("Menu")));
         Assert.NotNull(Find<Button>("PlayButton"));
