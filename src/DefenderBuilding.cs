@@ -160,6 +160,7 @@ public class DefenderBuilding : MonoBehaviour
 
     public void PlaceBuildingNoButton()
     {
+        gameplayManager.SetIsPlacingMode(false);
         DestroyAll();
     }
 

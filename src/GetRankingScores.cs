@@ -86,7 +86,7 @@ public class GetRankingScores : MonoBehaviour
             int loop = 0;
             foreach (string sub in separator)
             {
-                if (sub != string.Empty)
+                if (sub.Split('|').Length > 3)
                 {
                     if (loop > 0)
                     {

@@ -141,6 +141,7 @@ public class Spell : MonoBehaviour
     public void PlaceBuildingNoButton()
     {
         // Cancelling removes the spell without charging anything.
+        gameplayManager.SetIsPlacingMode(false);
         DestroyAll();
     }
 
@@ -209,10 +210,10 @@ public class Spell : MonoBehaviour
     {
         float ang = UnityEngine.Random.value * 360;
         Vector3 pos;
-        // Example with radius 2 and ang 90: x falls between center.x and center.x+1, and y between
-        // center.y-1 and center.y.
-        pos.x = UnityEngine.Random.Range(center.x, center.x + radius * Mathf.Sin(ang * Mathf.Deg2Rad) - 1);
-        pos.y = UnityEngine.Random.Range(center.y, center.y + radius * Mathf.Cos(ang * Mathf.Deg2Rad) - 1);
+        // Example with radius 2 and ang 90: x falls between center.x and center.x+2, and y is
+        // center.y.
+        pos.x = UnityEngine.Random.Range(center.x, center.x + radius * Mathf.Sin(ang * Mathf.Deg2Rad));
+        pos.y = UnityEngine.Random.Range(center.y, center.y + radius * Mathf.Cos(ang * Mathf.Deg2Rad));
         pos.z = center.z;
         return pos;
     }

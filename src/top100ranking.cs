@@ -37,7 +37,7 @@ public class top100ranking : MonoBehaviour
 
             foreach (string sub in separator)
             {
-                if (sub != string.Empty)
+                if (sub.Split('|').Length > 2)
                 {
                     newEntry =
                         (GameObject)Instantiate(itemToPopulate, transform); //populate new prefab from inspector window

@@ -52,6 +52,12 @@ public class GameTests : GameTest
         Click("No");
         Assert.True(building == null);
         Assert.Equal(20, GameManager.Instance.Money);
+        Assert.False(gameplay.IsPlacingTowerMode);
+
+        GameManager.Instance.UpdateMoney(100);
+        Place("spell_freeze", 0, 2, ok: false);
+        Click("No");
+        Assert.False(gameplay.IsPlacingTowerMode);
     }
 
     [Fact]
