@@ -38,7 +38,7 @@ public class Spell : MonoBehaviour
 
 
         GameObject MoveArrowButtonsPreFab = (GameObject)Resources.Load("Prefabs/Move And Place Buttons");
-        moveArrowInst = (GameObject)Instantiate(MoveArrowButtonsPreFab, transform);
+        moveArrowInst = Instantiate(MoveArrowButtonsPreFab, transform);
         moveArrowInst.name = MoveArrowButtonsPreFab.name;
         // Passing false keeps the prefab's local layout under the Canvas. Update then moves these
         // buttons to the spell's position every frame until it is confirmed.
@@ -46,7 +46,7 @@ public class Spell : MonoBehaviour
 
 
         spellRadius = (GameObject)Resources.Load("Prefabs/SpellRadius");
-        spellRadiusinst = (GameObject)Instantiate(spellRadius, transform.position, Quaternion.identity);
+        spellRadiusinst = Instantiate(spellRadius, transform.position, Quaternion.identity);
         spellRadiusinst.name = spellRadius.name;
         spellRadiusinst.transform.parent = transform;
         float radius = Constans.DEFENDER_DETECTION_RADIUS[spellKey][0];
@@ -179,7 +179,7 @@ public class Spell : MonoBehaviour
             if (IsSpellActive)
             { 
                 Vector3 position = RandomCircle(transform.position, Constans.DEFENDER_DETECTION_RADIUS[spellKey][0]);
-                GameObject fireAttackAnim = (GameObject)Instantiate(fireAttackAnimation, position, Quaternion.identity);
+                GameObject fireAttackAnim = Instantiate(fireAttackAnimation, position, Quaternion.identity);
                 fireAttackAnim.name = fireAttackAnimation.name;
                 // One spawns every 0.6 s and each lives 1 s, so about two overlap.
                 Destroy(fireAttackAnim, 1f);
@@ -196,7 +196,7 @@ public class Spell : MonoBehaviour
             if (IsSpellActive)
             {
                 Vector3 position = RandomCircle(transform.position, Constans.DEFENDER_DETECTION_RADIUS[spellKey][0]);
-                GameObject fireAttackAnim = (GameObject)Instantiate(snowflakeAnimation, position, Quaternion.identity);
+                GameObject fireAttackAnim = Instantiate(snowflakeAnimation, position, Quaternion.identity);
                 fireAttackAnim.name = snowflakeAnimation.name;
                 // One spawns every 0.5 s and each lives 3 s, so up to six exist at once.
                 Destroy(fireAttackAnim, 3f);

@@ -27,7 +27,7 @@ public class Supporter : MonoBehaviour
     {
         rangeRadiusDisplayInst = Instantiate(rangeRadiusDisplay, transform.position, Quaternion.identity);
         rangeRadiusDisplayInst.name = rangeRadiusDisplay.name;
-        rangeRadiusDisplayInst.transform.parent = transform.parent.transform;
+        rangeRadiusDisplayInst.transform.parent = transform.parent;
         // Scale is the diameter, so the prefab sprite must be one unit wide: radius 1.5 gives
         // scale 3.
         rangeRadiusDisplayInst.transform.localScale = new Vector3(detectionRadius * 2, detectionRadius * 2, 1);

@@ -39,8 +39,7 @@ public class top100ranking : MonoBehaviour
             {
                 if (sub.Split('|').Length > 2)
                 {
-                    newEntry =
-                        (GameObject)Instantiate(itemToPopulate, transform); //populate new prefab from inspector window
+                    newEntry = Instantiate(itemToPopulate, transform); //populate new prefab from inspector window
                     newEntry.name = itemToPopulate.name;
                     string[] subSeparator = sub.Split('|');
 
@@ -54,7 +53,7 @@ public class top100ranking : MonoBehaviour
                         color = new Color32(255, 255, 255, 255);
                     }
 
-                    newEntry.GetComponent<ItemToPopulate>().place.text = (loop).ToString();
+                    newEntry.GetComponent<ItemToPopulate>().place.text = loop.ToString();
                     newEntry.GetComponent<ItemToPopulate>().place.color = color;
                     newEntry.GetComponent<ItemToPopulate>().playerName.text = subSeparator[1];
                     newEntry.GetComponent<ItemToPopulate>().playerName.color = color;
