@@ -13,7 +13,7 @@ public class MagicShooter : MonoBehaviour
 
     private float initialShootInterval;
     private float shootInterval;
-    private GameObject ga;
+    private GameObject bulletInst;
 
     [SerializeField]
     private AudioClip shootSound;
@@ -47,8 +47,8 @@ public class MagicShooter : MonoBehaviour
                 AudioSource.PlayClipAtPoint(shootSound, transform.position);
             }
 
-            ga = Instantiate(bullet, transform.position, transform.rotation);
-            ga.GetComponent<Bullet>().SetTarget(defender.CurrentTarget);
+            bulletInst = Instantiate(bullet, transform.position, transform.rotation);
+            bulletInst.GetComponent<Bullet>().SetTarget(defender.CurrentTarget);
 
             shootInterval = initialShootInterval;
         }

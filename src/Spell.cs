@@ -196,10 +196,10 @@ public class Spell : MonoBehaviour
             if (IsSpellActive)
             {
                 Vector3 position = RandomCircle(transform.position, Constans.DEFENDER_DETECTION_RADIUS[spellKey][0]);
-                GameObject fireAttackAnim = Instantiate(snowflakeAnimation, position, Quaternion.identity);
-                fireAttackAnim.name = snowflakeAnimation.name;
+                GameObject snowflakeAnim = Instantiate(snowflakeAnimation, position, Quaternion.identity);
+                snowflakeAnim.name = snowflakeAnimation.name;
                 // One spawns every 0.5 s and each lives 3 s, so up to six exist at once.
-                Destroy(fireAttackAnim, 3f);
+                Destroy(snowflakeAnim, 3f);
 
             }
             yield return new WaitForSeconds(0.5f);
