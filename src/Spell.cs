@@ -61,18 +61,15 @@ public class Spell : MonoBehaviour
         {
             // An alpha of 60 out of 255 keeps the area see-through. An unlisted spellKey keeps the
             // prefab's own colour.
-            Color32 color = new Color32(0, 0, 0, 60);
-            spriteRenderer.color = color;
+            spriteRenderer.color = new Color32(0, 0, 0, 60);
         }
         else if (spellKey == Constans.SPELL_FIRE_ATTACK_KEY)
         {
-            Color32 color = new Color32(255, 0, 0, 60);
-            spriteRenderer.color = color;
+            spriteRenderer.color = new Color32(255, 0, 0, 60);
         }
         else if (spellKey == Constans.SPELL_FREEZE_KEY)
         {
-            Color32 color = new Color32(0, 138, 255, 60);
-            spriteRenderer.color = color;
+            spriteRenderer.color = new Color32(0, 138, 255, 60);
         }
 
 
