@@ -86,14 +86,13 @@ public class GetRankingScores : MonoBehaviour
             int loop = 0;
             foreach (string sub in separator)
             {
-                if (sub.Split('|').Length > 3)
+                string[] separator2 = sub.Split('|');
+                if (separator2.Length > 3)
                 {
                     if (loop > 0)
                     {
                         rankingString += "\n";
                     }
-
-                    string[] separator2 = sub.Split('|');
 
                     if (separator2[1] == PlayerPrefsManager.GetPlayerID())
                     {

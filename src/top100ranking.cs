@@ -37,11 +37,11 @@ public class top100ranking : MonoBehaviour
 
             foreach (string sub in separator)
             {
-                if (sub.Split('|').Length > 2)
+                string[] subSeparator = sub.Split('|');
+                if (subSeparator.Length > 2)
                 {
                     newEntry = Instantiate(itemToPopulate, transform); //populate new prefab from inspector window
                     newEntry.name = itemToPopulate.name;
-                    string[] subSeparator = sub.Split('|');
 
 
                     if (subSeparator[0] == PlayerPrefsManager.GetPlayerID())
